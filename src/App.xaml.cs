@@ -70,7 +70,7 @@ namespace LauncherMAMP
                 
                 // The launcher does not wait for or keep the started process; it only needs Start
                 // to not throw.
-                System.Diagnostics.Process MySystem = System.Diagnostics.Process.Start(processStartInfo);
+                System.Diagnostics.Process.Start(processStartInfo);
                 return true;
             }
             catch (Exception e)
@@ -97,11 +97,11 @@ namespace LauncherMAMP
                 exceptionMessages.Add("Main Exception:");
                 if (e.Message != null)
                 {
-                    exceptionMessages.Add(e.Message.ToString());
+                    exceptionMessages.Add(e.Message);
                 }
                 if (e.StackTrace != null)
                 {
-                    exceptionMessages.Add(e.StackTrace.ToString());
+                    exceptionMessages.Add(e.StackTrace);
                 }
                 // Only one level of inner exception is collected; deeper ones are not walked.
                 if (e.InnerException != null)
@@ -109,11 +109,11 @@ namespace LauncherMAMP
                     exceptionMessages.Add("InnerException Exception:");
                     if (e.InnerException.Message != null)
                     {
-                        exceptionMessages.Add(e.InnerException.Message.ToString());
+                        exceptionMessages.Add(e.InnerException.Message);
                     }
                     if (e.InnerException.StackTrace != null)
                     {
-                        exceptionMessages.Add(e.InnerException.StackTrace.ToString());
+                        exceptionMessages.Add(e.InnerException.StackTrace);
                     }
                 }
             }
