@@ -51,7 +51,7 @@ namespace LauncherMAMP
         /// <summary>
         /// Start MAMP.
         /// </summary>
-        protected bool OpenDocumentOnSystem(string page)
+        protected bool OpenDocumentOnSystem(string pathExecutable)
         {
             try
             {
@@ -62,7 +62,7 @@ namespace LauncherMAMP
                     argument = " /logenable";
 
                 System.Diagnostics.ProcessStartInfo processStartInfo = new System.Diagnostics.ProcessStartInfo();
-                processStartInfo.FileName = page;
+                processStartInfo.FileName = pathExecutable;
                 // The leading space is harmless; with logging the arguments become "
                 // /launcherstart /logenable".
                 processStartInfo.Arguments = " /launcherstart" + argument;
